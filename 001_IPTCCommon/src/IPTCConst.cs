@@ -611,6 +611,10 @@ namespace IPTC_Common
             E_IPTC_FILE_READ_ERROR_NOT_FOUND,
             E_IPTC_FILE_READ_ERROR_FORMAT,
             E_IPTC_FILE_READ_ERROR_LENGTH,
+            /// <summary>
+            /// Not read yet. Kept last so the numbered codes above keep their values.
+            /// </summary>
+            E_IPTC_FILE_READ_NONE,
         }
 
         /// <summary>

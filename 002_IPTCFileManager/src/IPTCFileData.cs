@@ -14,12 +14,12 @@ namespace IPTC_FileManager
         private string m_value;
         private bool m_isOnlyAscii;
         private int m_valueMax = 256;
-        private IPTCConst.IPTC_FILE_TAG m_tag = IPTCConst.IPTC_FILE_TAG.IN_VALID;
+        private IPTCConst.IPTC_FILE_TAG m_tag = IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_NONE;
         /// <summary>
         /// NONE means the field has not been filled by a read yet; SetReadData only accepts a value
         /// while the status is still NONE.
         /// </summary>
-        private IPTCConst.IPTC_FILE_READ_STATUS m_readError = IPTCConst.IPTC_FILE_READ_STATUS.NONE;
+        private IPTCConst.IPTC_FILE_READ_STATUS m_readError = IPTCConst.IPTC_FILE_READ_STATUS.E_IPTC_FILE_READ_NONE;
 
         /// <summary>
         /// 最大バイト数

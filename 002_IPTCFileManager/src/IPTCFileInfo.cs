@@ -67,28 +67,28 @@ namespace IPTC_FileManager
         private void InitData()
         {
             // IPTCプロファイルIDの最大取得バイト数は、「プロファイル情報:xxxxx」の18バイト
-            m_Profile = new IPTCFileData(IPTCConst.IPTC_FILE_TAG.Profile, 18, 1, true);
-            m_ProfileComment = new IPTCFileData(IPTCConst.IPTC_FILE_TAG.ProfileComment, 256, 0, false);
+            m_Profile = new IPTCFileData(IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_PROFILE, 18, 1, true);
+            m_ProfileComment = new IPTCFileData(IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_PROFILECOMMENT, 256, 0, false);
             // Only the comment field starts as Success, so a file without a comment line leaves
             // that field free of error.
-            m_ProfileComment.ReadError = IPTCConst.IPTC_FILE_READ_STATUS.Success; // コメント行は、読み取りエラー扱いではありません
-            m_Caption = new IPTCFileData(IPTCConst.IPTC_FILE_TAG.Caption, 2000, 0, false);
-            m_EventID = new IPTCFileData(IPTCConst.IPTC_FILE_TAG.EventID, 64, 0, false);
-            m_Headline = new IPTCFileData(IPTCConst.IPTC_FILE_TAG.Headline, 256, 0, false);
-            m_ObjectName = new IPTCFileData(IPTCConst.IPTC_FILE_TAG.ObjectName, 256, 0, false);
-            m_City = new IPTCFileData(IPTCConst.IPTC_FILE_TAG.City, 256, 0, false);
-            m_State = new IPTCFileData(IPTCConst.IPTC_FILE_TAG.State, 256, 0, false);
-            m_Country = new IPTCFileData(IPTCConst.IPTC_FILE_TAG.Country, 256, 0, false);
-            m_Category = new IPTCFileData(IPTCConst.IPTC_FILE_TAG.Category, 3, 0, true);
-            m_SuppCat = new IPTCFileData(IPTCConst.IPTC_FILE_TAG.SuppCat, 256, 0, false);
-            m_Byline = new IPTCFileData(IPTCConst.IPTC_FILE_TAG.Byline, 256, 0, false);
-            m_BylineTitle = new IPTCFileData(IPTCConst.IPTC_FILE_TAG.BylineTitle, 256, 0, false);
-            m_WriterEditor = new IPTCFileData(IPTCConst.IPTC_FILE_TAG.WriterEditor, 256, 0, false);
-            m_Credit = new IPTCFileData(IPTCConst.IPTC_FILE_TAG.Credit, 256, 0, false);
-            m_Source = new IPTCFileData(IPTCConst.IPTC_FILE_TAG.Source, 256, 0, false);
+            m_ProfileComment.ReadError = IPTCConst.IPTC_FILE_READ_STATUS.E_IPTC_FILE_READ_SUCCESS; // コメント行は、読み取りエラー扱いではありません
+            m_Caption = new IPTCFileData(IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_CAPTION, 2000, 0, false);
+            m_EventID = new IPTCFileData(IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_EVENTID, 64, 0, false);
+            m_Headline = new IPTCFileData(IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_HEADLINE, 256, 0, false);
+            m_ObjectName = new IPTCFileData(IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_OBJECTNAME, 256, 0, false);
+            m_City = new IPTCFileData(IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_CITY, 256, 0, false);
+            m_State = new IPTCFileData(IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_STATE, 256, 0, false);
+            m_Country = new IPTCFileData(IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_COUNTRY, 256, 0, false);
+            m_Category = new IPTCFileData(IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_CATEGORY, 3, 0, true);
+            m_SuppCat = new IPTCFileData(IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_SUPPCAT, 256, 0, false);
+            m_Byline = new IPTCFileData(IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_BYLINE, 256, 0, false);
+            m_BylineTitle = new IPTCFileData(IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_BYLINETITLE, 256, 0, false);
+            m_WriterEditor = new IPTCFileData(IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_WRITEREDITOR, 256, 0, false);
+            m_Credit = new IPTCFileData(IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_CREDIT, 256, 0, false);
+            m_Source = new IPTCFileData(IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_SOURCE, 256, 0, false);
             // Version is never set from the file, because SearchData has no case for it. Its value
             // is fixed just below and is only written.
-            m_Version = new IPTCFileData(IPTCConst.IPTC_FILE_TAG.Version, 256, 0, false);
+            m_Version = new IPTCFileData(IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_VERSION, 256, 0, false);
 
             // IPTCバージョンは固定値（01.00）
             m_Version.Value = "01.00";
@@ -102,7 +102,7 @@ namespace IPTC_FileManager
         public IPTCConst.IPTC_FILE_READ_STATUS FileRead(string pFilePath)
         {
             // IPTCファイル読み込みのステータスを、初期化する。
-            IPTCConst.IPTC_FILE_READ_STATUS nResult = IPTCConst.IPTC_FILE_READ_STATUS.Success;
+            IPTCConst.IPTC_FILE_READ_STATUS nResult = IPTCConst.IPTC_FILE_READ_STATUS.E_IPTC_FILE_READ_SUCCESS;
 
             try
             {
@@ -128,7 +128,7 @@ namespace IPTC_FileManager
                 {
                     // An empty file gets the same status as a missing or unreadable one, which
                     // ends in the catch below.
-                    return IPTCConst.IPTC_FILE_READ_STATUS.IPTCFileNotExisted;
+                    return IPTCConst.IPTC_FILE_READ_STATUS.E_IPTC_FILE_READ_ERROR;
                 }
 
                 using (TextFieldParser parser = new TextFieldParser(pFilePath, Encoding.UTF8))
@@ -162,11 +162,11 @@ namespace IPTC_FileManager
                         }
                         else
                         {   // コメント行以外のとき
-                            nResult = SetReadData(aryValueRead.ToList<string>(), IPTCConst.IPTC_FILE_TAG.None);
+                            nResult = SetReadData(aryValueRead.ToList<string>(), IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_NONE);
                         }
 
                         // エラー時には、中断する
-                        if (nResult != IPTCConst.IPTC_FILE_READ_STATUS.Success)
+                        if (nResult != IPTCConst.IPTC_FILE_READ_STATUS.E_IPTC_FILE_READ_SUCCESS)
                         {
                             // Reading stops at the first rejected line. Later lines are not read,
                             // and the TagShortage pass below is skipped.
@@ -181,7 +181,7 @@ namespace IPTC_FileManager
                 }
 
                 // ファイル読込が正常終了した場合に、未読込タグに読込エラー情報を設定する
-                if (nResult == IPTCConst.IPTC_FILE_READ_STATUS.Success)
+                if (nResult == IPTCConst.IPTC_FILE_READ_STATUS.E_IPTC_FILE_READ_SUCCESS)
                 {
                     foreach (string value in dicCmpFileRead.Keys)
                     {
@@ -196,7 +196,7 @@ namespace IPTC_FileManager
                                 if (value.Equals(outputList[0]))
                                 {    // 該当するファイルタグの領域に、読込エラー情報を設定する。
                                     SearchData((IPTCConst.IPTC_FILE_TAG)nKey).ReadError =
-                                                                                IPTCConst.IPTC_FILE_READ_STATUS.TagShortage;
+                                                                                IPTCConst.IPTC_FILE_READ_STATUS.E_IPTC_FILE_READ_ERROR_NOT_VALUE;
                                 }
                             }
                         }
@@ -206,7 +206,7 @@ namespace IPTC_FileManager
             catch (Exception)
             {
                 // 予期しないエラー
-                nResult = IPTCConst.IPTC_FILE_READ_STATUS.IPTCFileNotExisted;
+                nResult = IPTCConst.IPTC_FILE_READ_STATUS.E_IPTC_FILE_READ_ERROR;
             }
 
             return nResult;
@@ -220,11 +220,11 @@ namespace IPTC_FileManager
         private IPTCConst.IPTC_FILE_READ_STATUS SetReadDataComment(string _data)
         {
             // コメント行の内容を引き渡す。
-            IPTCFileData iptcData = SearchData(IPTCConst.IPTC_FILE_TAG.ProfileComment);
+            IPTCFileData iptcData = SearchData(IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_PROFILECOMMENT);
             if (iptcData.Value == null)
             {    // コメント行は、複数存在しても、最初の１つだけ解析対象
                 iptcData.Value = _data;
-                iptcData.ReadError = IPTCConst.IPTC_FILE_READ_STATUS.Success;
+                iptcData.ReadError = IPTCConst.IPTC_FILE_READ_STATUS.E_IPTC_FILE_READ_SUCCESS;
 
                 // 値の整形
                 SetReadValue(iptcData);
@@ -233,13 +233,13 @@ namespace IPTC_FileManager
             // 最大長チェック
             if (iptcData.GetValueBytes() > iptcData.ValueMaxBytes)
             {    // 最大長を上回った場合
-                iptcData.ReadError = IPTCConst.IPTC_FILE_READ_STATUS.Over80Char;
+                iptcData.ReadError = IPTCConst.IPTC_FILE_READ_STATUS.E_IPTC_FILE_READ_ERROR_LENGTH;
                 iptcData.Value = null;
             }
 
             // The result is always Success, so a comment problem never stops reading. It shows
             // only in the field's ReadError.
-            return IPTCConst.IPTC_FILE_READ_STATUS.Success;
+            return IPTCConst.IPTC_FILE_READ_STATUS.E_IPTC_FILE_READ_SUCCESS;
         }
 
         /// <summary>
@@ -249,10 +249,10 @@ namespace IPTC_FileManager
         /// <param name="_tag">未使用</param>
         /// <returns>設定時にエラーがあったとき</returns>
         private IPTCConst.IPTC_FILE_READ_STATUS SetReadData(List<string> _dataList,
-            IPTCConst.IPTC_FILE_TAG _tag = IPTCConst.IPTC_FILE_TAG.None)
+            IPTCConst.IPTC_FILE_TAG _tag = IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_NONE)
         {
             // IPTCファイル読み込みのステータスを、初期化する。
-            IPTCConst.IPTC_FILE_READ_STATUS nResult = IPTCConst.IPTC_FILE_READ_STATUS.Success;
+            IPTCConst.IPTC_FILE_READ_STATUS nResult = IPTCConst.IPTC_FILE_READ_STATUS.E_IPTC_FILE_READ_SUCCESS;
             IPTCFileData iptcData = null;
 
             // 引数情報
@@ -287,7 +287,7 @@ namespace IPTC_FileManager
                         (nFileTag >= 103 && nFileTag <= 199) || (nFileTag >= 210 && nFileTag <= 299))
                     {
                         // 存在しない領域に値を持つファイルタグのとき
-                        nResult = IPTCConst.IPTC_FILE_READ_STATUS.IPTCFileNotExisted;
+                        nResult = IPTCConst.IPTC_FILE_READ_STATUS.E_IPTC_FILE_READ_ERROR;
                     }
                 }
                 else
@@ -305,33 +305,33 @@ namespace IPTC_FileManager
                         // minimum of 1 (Profile, Category) reports TagShortage, the same status as
                         // a missing line, even if extra fields follow. Fields with a minimum of 0
                         // never fail here.
-                        iptcData.ReadError = IPTCConst.IPTC_FILE_READ_STATUS.TagShortage; // タグが存在し、値が空の「空行」
+                        iptcData.ReadError = IPTCConst.IPTC_FILE_READ_STATUS.E_IPTC_FILE_READ_ERROR_NOT_VALUE; // タグが存在し、値が空の「空行」
                         iptcData.Value = null;
                     }
                     else if (_dataList.Count > 4)
                     {    // データにカンマが含まれていたとき
                         // More than four fields means an unquoted comma split the value, and only
                         // the part before it would otherwise be kept.
-                        iptcData.ReadError = IPTCConst.IPTC_FILE_READ_STATUS.CommaInclude;
+                        iptcData.ReadError = IPTCConst.IPTC_FILE_READ_STATUS.E_IPTC_FILE_READ_ERROR_FORMAT;
                         iptcData.Value = null;
                     }
                     else if (iptcData.GetValueBytes() > iptcData.ValueMaxBytes)
                     {    // 最大長を上回った場合
                         // The length is measured after SetReadValue, so each line break counts as
                         // \r\n and each doubled quote as one quote.
-                        iptcData.ReadError = IPTCConst.IPTC_FILE_READ_STATUS.Over80Char;
+                        iptcData.ReadError = IPTCConst.IPTC_FILE_READ_STATUS.E_IPTC_FILE_READ_ERROR_LENGTH;
                         iptcData.Value = null;
                     }
                     else
                     {    // 最小長を満たしていた場合
-                        iptcData.ReadError = IPTCConst.IPTC_FILE_READ_STATUS.Success;
+                        iptcData.ReadError = IPTCConst.IPTC_FILE_READ_STATUS.E_IPTC_FILE_READ_SUCCESS;
                     }
                 }
             }
             else
             {
                 // A line with fewer than three fields rejects the whole file.
-                nResult = IPTCConst.IPTC_FILE_READ_STATUS.IPTCFileNotExisted;
+                nResult = IPTCConst.IPTC_FILE_READ_STATUS.E_IPTC_FILE_READ_ERROR;
             }
             return nResult;
         }
@@ -347,67 +347,67 @@ namespace IPTC_FileManager
             IPTCFileData iptcData = null;
             switch (_tag)
             {
-                case IPTCConst.IPTC_FILE_TAG.Profile:
+                case IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_PROFILE:
                     iptcData = m_Profile;
                     break;
 
-                case IPTCConst.IPTC_FILE_TAG.ProfileComment:
+                case IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_PROFILECOMMENT:
                     iptcData = m_ProfileComment;
                     break;
 
-                case IPTCConst.IPTC_FILE_TAG.Caption:
+                case IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_CAPTION:
                     iptcData = m_Caption;
                     break;
 
-                case IPTCConst.IPTC_FILE_TAG.EventID:
+                case IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_EVENTID:
                     iptcData = m_EventID;
                     break;
 
-                case IPTCConst.IPTC_FILE_TAG.Headline:
+                case IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_HEADLINE:
                     iptcData = m_Headline;
                     break;
 
-                case IPTCConst.IPTC_FILE_TAG.ObjectName:
+                case IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_OBJECTNAME:
                     iptcData = m_ObjectName;
                     break;
 
-                case IPTCConst.IPTC_FILE_TAG.City:
+                case IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_CITY:
                     iptcData = m_City;
                     break;
 
-                case IPTCConst.IPTC_FILE_TAG.State:
+                case IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_STATE:
                     iptcData = m_State;
                     break;
 
-                case IPTCConst.IPTC_FILE_TAG.Country:
+                case IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_COUNTRY:
                     iptcData = m_Country;
                     break;
 
-                case IPTCConst.IPTC_FILE_TAG.Category:
+                case IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_CATEGORY:
                     iptcData = m_Category;
                     break;
 
-                case IPTCConst.IPTC_FILE_TAG.SuppCat:
+                case IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_SUPPCAT:
                     iptcData = m_SuppCat;
                     break;
 
-                case IPTCConst.IPTC_FILE_TAG.Byline:
+                case IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_BYLINE:
                     iptcData = m_Byline;
                     break;
 
-                case IPTCConst.IPTC_FILE_TAG.BylineTitle:
+                case IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_BYLINETITLE:
                     iptcData = m_BylineTitle;
                     break;
 
-                case IPTCConst.IPTC_FILE_TAG.WriterEditor:
+                case IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_WRITEREDITOR:
                     iptcData = m_WriterEditor;
                     break;
 
-                case IPTCConst.IPTC_FILE_TAG.Credit:
+                case IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_CREDIT:
                     iptcData = m_Credit;
                     break;
 
-                case IPTCConst.IPTC_FILE_TAG.Source:
+                case IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_SOURCE:
                     iptcData = m_Source;
                     break;
             }
@@ -420,7 +420,7 @@ namespace IPTC_FileManager
         /// <param name="_data">領域情報</param>
         private void SetReadValue(IPTCFileData _data)
         {
-            if (_data.Tag == IPTCConst.IPTC_FILE_TAG.ProfileComment)
+            if (_data.Tag == IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_PROFILECOMMENT)
             { // コメント行の値整形処理
                 // This drops the "#" kept from the file, so "#abc" becomes "abc".
                 if (_data.GetValueBytes() > 0)
@@ -515,10 +515,10 @@ namespace IPTC_FileManager
             catch
             {
                 // Any failure, including in the rewrite step, returns IPTCFileNotOutput.
-                return IPTCConst.IPTC_FILE_WRITE_STATUS.IPTCFileNotOutput;
+                return IPTCConst.IPTC_FILE_WRITE_STATUS.E_IPTC_FILE_WRITE_ERROR;
             }
 
-            return IPTCConst.IPTC_FILE_WRITE_STATUS.Success;
+            return IPTCConst.IPTC_FILE_WRITE_STATUS.E_IPTC_FILE_WRITE_SUCCESS;
         }
 
         /// <summary>
@@ -529,7 +529,7 @@ namespace IPTC_FileManager
         private string GetWriteValue(IPTCFileData _data)
         {
             string strOutputValue = "";
-            if (_data.Tag == IPTCConst.IPTC_FILE_TAG.ProfileComment)
+            if (_data.Tag == IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_PROFILECOMMENT)
             {    // コメント行
                 // The comment is neither quoted nor escaped, and a null comment writes a lone "#"
                 // line.

@@ -113,37 +113,37 @@ namespace IPTC_FileManager
         private void InitData()
         {
             // プロフィール
-            this.m_Profile = new IPTCFileData(IPTCConst.IPTC_FILE_TAG.PROFILE, 18, 1, true);
+            this.m_Profile = new IPTCFileData(IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_PROFILE, 18, 1, true);
             // プロフィールコメント
-            this.m_ProfileComment = new IPTCFileData(IPTCConst.IPTC_FILE_TAG.PROFILE_COMMENT, 256, 0, false);
+            this.m_ProfileComment = new IPTCFileData(IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_PROFILECOMMENT, 256, 0, false);
             // キャプション
-            this.m_Caption = new IPTCFileData(IPTCConst.IPTC_FILE_TAG.CAPTION, 2000, 0);
+            this.m_Caption = new IPTCFileData(IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_CAPTION, 2000, 0);
             // 名称
-            this.m_EventID = new IPTCFileData(IPTCConst.IPTC_FILE_TAG.EVENTID, 64, 0);
+            this.m_EventID = new IPTCFileData(IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_EVENTID, 64, 0);
             // 見出し
-            this.m_Headline = new IPTCFileData(IPTCConst.IPTC_FILE_TAG.HEADLINE, 256, 0);
+            this.m_Headline = new IPTCFileData(IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_HEADLINE, 256, 0);
             // 題名
-            this.m_ObjectName = new IPTCFileData(IPTCConst.IPTC_FILE_TAG.OBJECT_NAME, 256, 0);
+            this.m_ObjectName = new IPTCFileData(IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_OBJECTNAME, 256, 0);
             // 市区
-            this.m_City = new IPTCFileData(IPTCConst.IPTC_FILE_TAG.CITY, 256, 0);
+            this.m_City = new IPTCFileData(IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_CITY, 256, 0);
             // 県
-            this.m_State = new IPTCFileData(IPTCConst.IPTC_FILE_TAG.STATE, 256, 0);
+            this.m_State = new IPTCFileData(IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_STATE, 256, 0);
             // 国名
-            this.m_Country = new IPTCFileData(IPTCConst.IPTC_FILE_TAG.COUNTRY, 256, 0);
+            this.m_Country = new IPTCFileData(IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_COUNTRY, 256, 0);
             // カテゴリ
-            this.m_Category = new IPTCFileData(IPTCConst.IPTC_FILE_TAG.CATEGORY, 3, 0, true);
+            this.m_Category = new IPTCFileData(IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_CATEGORY, 3, 0, true);
             // 補足カテゴリ
-            this.m_SuppCat = new IPTCFileData(IPTCConst.IPTC_FILE_TAG.SUPPLEMENTAL_CATEGORY, 256, 0, false);
+            this.m_SuppCat = new IPTCFileData(IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_SUPPCAT, 256, 0, false);
             // タイトル
-            this.m_Byline = new IPTCFileData(IPTCConst.IPTC_FILE_TAG.BYLINE, 256, 0);
+            this.m_Byline = new IPTCFileData(IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_BYLINE, 256, 0);
             // 身分
-            this.m_BylineTitle = new IPTCFileData(IPTCConst.IPTC_FILE_TAG.BYLINE_TITLE, 256, 0);
+            this.m_BylineTitle = new IPTCFileData(IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_BYLINETITLE, 256, 0);
             // 編集人
-            this.m_WriterEditor = new IPTCFileData(IPTCConst.IPTC_FILE_TAG.WRITER_EDITOR, 256, 0);
+            this.m_WriterEditor = new IPTCFileData(IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_WRITEREDITOR, 256, 0);
             // クレジット
-            this.m_Credit = new IPTCFileData(IPTCConst.IPTC_FILE_TAG.CREDIT, 256, 0);
+            this.m_Credit = new IPTCFileData(IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_CREDIT, 256, 0);
             // 出所
-            this.m_Source = new IPTCFileData(IPTCConst.IPTC_FILE_TAG.SOURCE, 256, 0);
+            this.m_Source = new IPTCFileData(IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_SOURCE, 256, 0);
 
             // ファイル情報格納テーブル
             this.XMPTable = new XMPDataTable();
@@ -215,7 +215,7 @@ namespace IPTC_FileManager
         {
             // Each field's own limit failures are recorded in its ReadError; this return value
             // reports only structural or load failures.
-            IPTCConst.IPTC_FILE_READ_STATUS returnValue = IPTCConst.IPTC_FILE_READ_STATUS.SUCCESS;
+            IPTCConst.IPTC_FILE_READ_STATUS returnValue = IPTCConst.IPTC_FILE_READ_STATUS.E_IPTC_FILE_READ_SUCCESS;
             try
             {
                 // Any load or parse failure lands in the catch, which drops the document so a
@@ -224,11 +224,11 @@ namespace IPTC_FileManager
                 {
                     this.XMPDoc = XDocument.Load(xmlReader, LoadOptions.PreserveWhitespace);
                     //メタデータは要素ありか。無い場合はエラー（ファイル→Adobe BridgeでXMPがful-packetになる場合）
-                    if (!this.XMPDoc.Elements().Any()) { return IPTCConst.IPTC_FILE_READ_STATUS.READ_ERROR; }
+                    if (!this.XMPDoc.Elements().Any()) { return IPTCConst.IPTC_FILE_READ_STATUS.E_IPTC_FILE_READ_ERROR; }
                     //rootはxmpmetaか。違う場合はエラー
-                    if (!"xmpmeta".Equals(this.XMPDoc.Root.Name.LocalName.ToLower())) { return IPTCConst.IPTC_FILE_READ_STATUS.READ_ERROR; }
+                    if (!"xmpmeta".Equals(this.XMPDoc.Root.Name.LocalName.ToLower())) { return IPTCConst.IPTC_FILE_READ_STATUS.E_IPTC_FILE_READ_ERROR; }
                     //ルートの下要素が1つでなかったり、rdfでない場合は取得できない
-                    if (this.XMPDoc.Root.Elements().Count() != 1 || !"rdf".Equals(this.XMPDoc.Root.Elements().First().Name.LocalName.ToLower())) { return IPTCConst.IPTC_FILE_READ_STATUS.READ_ERROR; }
+                    if (this.XMPDoc.Root.Elements().Count() != 1 || !"rdf".Equals(this.XMPDoc.Root.Elements().First().Name.LocalName.ToLower())) { return IPTCConst.IPTC_FILE_READ_STATUS.E_IPTC_FILE_READ_ERROR; }
 
                     // xmlns名前空間取得
                     this.m_NameSpaceManager = this.CreateNameSpaceManeger(false);
@@ -240,20 +240,20 @@ namespace IPTC_FileManager
                     if (this.m_Profile.GetValueBytes() > this.m_Profile.ValueMaxBytes)
                     {
                         //文字数オーバー
-                        this.m_Profile.ReadError = IPTCConst.IPTC_FILE_READ_STATUS.ERROR_OVER_MAX;
+                        this.m_Profile.ReadError = IPTCConst.IPTC_FILE_READ_STATUS.E_IPTC_FILE_READ_ERROR_LENGTH;
                         // An over-long file name is discarded rather than cut short, so a partial
                         // multi-byte character can never be stored.
                         this.m_Profile.Value = null;
                     }
                     else
                     {
-                        this.m_Profile.ReadError = IPTCConst.IPTC_FILE_READ_STATUS.SUCCESS;
+                        this.m_Profile.ReadError = IPTCConst.IPTC_FILE_READ_STATUS.E_IPTC_FILE_READ_SUCCESS;
                     }
                     // プロフィールコメントは空
                     this.m_ProfileComment.Value = string.Empty;
                     // The profile fields are set after SetReadData, so values taken from the file
                     // do not apply to them.
-                    this.m_ProfileComment.ReadError = IPTCConst.IPTC_FILE_READ_STATUS.SUCCESS;
+                    this.m_ProfileComment.ReadError = IPTCConst.IPTC_FILE_READ_STATUS.E_IPTC_FILE_READ_SUCCESS;
                     // コメント除去
                     this.XMPDoc.DescendantNodes().Where(x => x.NodeType == XmlNodeType.Comment).Remove();
 
@@ -264,7 +264,7 @@ namespace IPTC_FileManager
                 // Clearing the document makes the next FileWrite build a new packet instead of
                 // writing a half-loaded one.
                 this.XMPDoc = null;
-                returnValue = IPTCConst.IPTC_FILE_READ_STATUS.READ_ERROR;
+                returnValue = IPTCConst.IPTC_FILE_READ_STATUS.E_IPTC_FILE_READ_ERROR;
             }
 
             return returnValue;
@@ -349,7 +349,7 @@ namespace IPTC_FileManager
                 IPTCFileData iptcfiledata = this.SearchData((IPTCConst.IPTC_FILE_TAG)data.First().Key);
                 // Only the first value read for a field is checked and kept; the status guard
                 // blocks any overwrite.
-                if (iptcfiledata.ReadError == IPTCConst.IPTC_FILE_READ_STATUS.NONE)
+                if (iptcfiledata.ReadError == IPTCConst.IPTC_FILE_READ_STATUS.E_IPTC_FILE_READ_NONE)
                 {
                     // Line breaks are normalised before the checks, and GetValueBytes counts CRLF
                     // as one byte either way.
@@ -361,7 +361,7 @@ namespace IPTC_FileManager
                     if (iptcfiledata.GetValueBytes() < iptcfiledata.ValueMinBytes)
                     {
                         //文字数が最小の長さより少ない
-                        iptcfiledata.ReadError = IPTCConst.IPTC_FILE_READ_STATUS.ERROR_SHORT_MIN;
+                        iptcfiledata.ReadError = IPTCConst.IPTC_FILE_READ_STATUS.E_IPTC_FILE_READ_ERROR_NOT_VALUE;
                         // Failing values are cleared, so writing the file afterwards emits an
                         // empty element for that field.
                         iptcfiledata.Value = null;
@@ -370,13 +370,13 @@ namespace IPTC_FileManager
                     else if (iptcfiledata.GetValueBytes() > iptcfiledata.ValueMaxBytes)
                     {
                         //文字数オーバー
-                        iptcfiledata.ReadError = IPTCConst.IPTC_FILE_READ_STATUS.ERROR_OVER_MAX;
+                        iptcfiledata.ReadError = IPTCConst.IPTC_FILE_READ_STATUS.E_IPTC_FILE_READ_ERROR_LENGTH;
                         iptcfiledata.Value = null;
                     }
                     else
                     {
                         //問題なし
-                        iptcfiledata.ReadError = IPTCConst.IPTC_FILE_READ_STATUS.SUCCESS;
+                        iptcfiledata.ReadError = IPTCConst.IPTC_FILE_READ_STATUS.E_IPTC_FILE_READ_SUCCESS;
                     }
                 }
             }
@@ -397,79 +397,79 @@ namespace IPTC_FileManager
             switch (_tag)
             {
                 // プロフィール
-                case IPTCConst.IPTC_FILE_TAG.PROFILE:
+                case IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_PROFILE:
                     returnValue = this.m_Profile;
                     break;
 
                 // プロフィールコメント
-                case IPTCConst.IPTC_FILE_TAG.PROFILE_COMMENT:
+                case IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_PROFILECOMMENT:
                     returnValue = this.m_ProfileComment;
                     break;
 
                 // キャプション
-                case IPTCConst.IPTC_FILE_TAG.CAPTION:
+                case IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_CAPTION:
                     returnValue = this.m_Caption;
                     break;
 
                 // 名称
-                case IPTCConst.IPTC_FILE_TAG.EVENTID:
+                case IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_EVENTID:
                     returnValue = this.m_EventID;
                     break;
 
                 //見だし
-                case IPTCConst.IPTC_FILE_TAG.HEADLINE:
+                case IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_HEADLINE:
                     returnValue = this.m_Headline;
                     break;
                     
                 // 題名
-                case IPTCConst.IPTC_FILE_TAG.OBJECT_NAME:
+                case IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_OBJECTNAME:
                     returnValue = this.m_ObjectName;
                     break;
 
                 //市区
-                case IPTCConst.IPTC_FILE_TAG.CITY:
+                case IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_CITY:
                     returnValue = this.m_City;
                     break;
 
                 //県
-                case IPTCConst.IPTC_FILE_TAG.STATE:
+                case IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_STATE:
                     returnValue = this.m_State;
                     break;
 
                 //国名
-                case IPTCConst.IPTC_FILE_TAG.COUNTRY:
+                case IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_COUNTRY:
                     returnValue = this.m_Country;
                     break;
 
                 // カテゴリ
-                case IPTCConst.IPTC_FILE_TAG.CATEGORY:
+                case IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_CATEGORY:
                     returnValue = this.m_Category;
                     break;
 
                 // 補足カテゴリ
-                case IPTCConst.IPTC_FILE_TAG.SUPPLEMENTAL_CATEGORY:
+                case IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_SUPPCAT:
                     returnValue = this.m_SuppCat;
                     break;
 
                 //タイトル
-                case IPTCConst.IPTC_FILE_TAG.BYLINE:
+                case IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_BYLINE:
                     returnValue = this.m_Byline;
                     break;
 
                 //身分
-                case IPTCConst.IPTC_FILE_TAG.BYLINE_TITLE:
+                case IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_BYLINETITLE:
                     returnValue = this.m_BylineTitle;
                     break;
-                case IPTCConst.IPTC_FILE_TAG.WRITER_EDITOR:
+                case IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_WRITEREDITOR:
                     returnValue = this.m_WriterEditor;
                     break;
 
                 //クレジット
-                case IPTCConst.IPTC_FILE_TAG.CREDIT:
+                case IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_CREDIT:
                     returnValue = this.m_Credit;
                     break;
                 //出所
-                case IPTCConst.IPTC_FILE_TAG.SOURCE:
+                case IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_SOURCE:
                     returnValue = this.m_Source;
                     break;
 
@@ -504,7 +504,7 @@ namespace IPTC_FileManager
         {
             // The write status starts as WRITE_ERROR and changes only after the file has been
             // written and measured.
-            IPTCConst.IPTC_FILE_WRITE_STATUS returnValue = IPTCConst.IPTC_FILE_WRITE_STATUS.WRITE_ERROR;
+            IPTCConst.IPTC_FILE_WRITE_STATUS returnValue = IPTCConst.IPTC_FILE_WRITE_STATUS.E_IPTC_FILE_WRITE_ERROR;
             try
             {
                 XElement writeElement = null;
@@ -561,35 +561,35 @@ namespace IPTC_FileManager
 
                 #region Depth3下にDescriptionがなく直下に値なし（descおよび属性が同じならそれに格納）
                 //#Title
-                this.GetWriteValue(IPTCConst.IPTC_FILE_TAG.OBJECT_NAME, rdfElement);
+                this.GetWriteValue(IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_OBJECTNAME, rdfElement);
                 //#Creator
-                this.GetWriteValue(IPTCConst.IPTC_FILE_TAG.BYLINE, rdfElement);
+                this.GetWriteValue(IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_BYLINE, rdfElement);
                 //#Event
-                this.GetWriteValue(IPTCConst.IPTC_FILE_TAG.CAPTION, rdfElement);
+                this.GetWriteValue(IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_CAPTION, rdfElement);
                 // CAPTION and EVENTID are written one after another; each call finds or adds its
                 // own Description by namespace.
-                this.GetWriteValue(IPTCConst.IPTC_FILE_TAG.EVENTID, rdfElement);
+                this.GetWriteValue(IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_EVENTID, rdfElement);
                 //#見出し
-                this.GetWriteValue(IPTCConst.IPTC_FILE_TAG.HEADLINE, rdfElement);
+                this.GetWriteValue(IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_HEADLINE, rdfElement);
                 //#市区
-                this.GetWriteValue(IPTCConst.IPTC_FILE_TAG.CITY, rdfElement);
+                this.GetWriteValue(IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_CITY, rdfElement);
                 //#県
-                this.GetWriteValue(IPTCConst.IPTC_FILE_TAG.STATE, rdfElement);
+                this.GetWriteValue(IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_STATE, rdfElement);
                 //#Country
-                this.GetWriteValue(IPTCConst.IPTC_FILE_TAG.COUNTRY, rdfElement);
+                this.GetWriteValue(IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_COUNTRY, rdfElement);
                 //#Category
-                this.GetWriteValue(IPTCConst.IPTC_FILE_TAG.CATEGORY, rdfElement);
+                this.GetWriteValue(IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_CATEGORY, rdfElement);
                 //#SuppCategory
-                this.GetWriteValue(IPTCConst.IPTC_FILE_TAG.SUPPLEMENTAL_CATEGORY, rdfElement);
+                this.GetWriteValue(IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_SUPPCAT, rdfElement);
                 //#身分
-                this.GetWriteValue(IPTCConst.IPTC_FILE_TAG.BYLINE_TITLE, rdfElement);
+                this.GetWriteValue(IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_BYLINETITLE, rdfElement);
                 //#編集人
-                this.GetWriteValue(IPTCConst.IPTC_FILE_TAG.WRITER_EDITOR, rdfElement);
+                this.GetWriteValue(IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_WRITEREDITOR, rdfElement);
                 //#クレジット
-                this.GetWriteValue(IPTCConst.IPTC_FILE_TAG.CREDIT, rdfElement);
+                this.GetWriteValue(IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_CREDIT, rdfElement);
                 // Each tag's Description is matched by an empty rdf:about plus its xmlns
                 // attribute; a Description without both is not reused and a new one is added.
-                this.GetWriteValue(IPTCConst.IPTC_FILE_TAG.SOURCE, rdfElement);
+                this.GetWriteValue(IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_SOURCE, rdfElement);
                 #endregion
 
                 #region Save（チェック用）
@@ -633,11 +633,11 @@ namespace IPTC_FileManager
                 //Bridgeで読み込み可能な最大値チェック
                 if (30720L < toBridgeDevice)
                 {
-                    returnValue = IPTCConst.IPTC_FILE_WRITE_STATUS.ERROR_BRIDGE_MAX;
+                    returnValue = IPTCConst.IPTC_FILE_WRITE_STATUS.E_IPTC_FILE_SIZE_WARNING;
                 }
                 else
                 {
-                    returnValue = IPTCConst.IPTC_FILE_WRITE_STATUS.SUCCESS;
+                    returnValue = IPTCConst.IPTC_FILE_WRITE_STATUS.E_IPTC_FILE_WRITE_SUCCESS;
                 }
                 #endregion
             }
@@ -645,7 +645,7 @@ namespace IPTC_FileManager
             {
                 // Any exception drops the document, so the next write builds a new packet.
                 this.XMPDoc = null;
-                returnValue = IPTCConst.IPTC_FILE_WRITE_STATUS.WRITE_ERROR;
+                returnValue = IPTCConst.IPTC_FILE_WRITE_STATUS.E_IPTC_FILE_WRITE_ERROR;
             }
             return returnValue;
         }

@@ -20,7 +20,7 @@ namespace IPTC_Preset_Manager {
         
         private bool m_isError = false;
         private string m_ReadError = null;
-        private IPTC_Common.IPTCConst.IPTC_FILE_READ_STATUS m_readState = IPTC_Common.IPTCConst.IPTC_FILE_READ_STATUS.NONE;
+        private IPTC_Common.IPTCConst.IPTC_FILE_READ_STATUS m_readState = IPTC_Common.IPTCConst.IPTC_FILE_READ_STATUS.E_IPTC_FILE_READ_NONE;
         private bool m_IsAutoComplete = false;
 
         private CtmInnerTextbox InputTextBox = null;
@@ -47,7 +47,7 @@ namespace IPTC_Preset_Manager {
                 // Clearing the error also resets ReadState, so a later non-null value shows the
                 // raw text until a state is set again.
                 if ( m_ReadError == null ) {
-                    ReadState = IPTC_Common.IPTCConst.IPTC_FILE_READ_STATUS.NONE;
+                    ReadState = IPTC_Common.IPTCConst.IPTC_FILE_READ_STATUS.E_IPTC_FILE_READ_NONE;
                 }
                 this.Invalidate();
             }
@@ -56,16 +56,16 @@ namespace IPTC_Preset_Manager {
                     // Any non-null value only marks an error; when ReadState matches a listed
                     // status, the stored text is replaced by that status's resource message.
                     switch ( ReadState ) {
-                        case IPTC_Common.IPTCConst.IPTC_FILE_READ_STATUS.CANNOT_READ:
+                        case IPTC_Common.IPTCConst.IPTC_FILE_READ_STATUS.E_IPTC_FILE_READ_ERROR_NOT_VALUE:
                             m_ReadError = Properties.Resources.ReadErrToolTip1;
                             break;
-                        case IPTC_Common.IPTCConst.IPTC_FILE_READ_STATUS.DATA_OVER:
+                        case IPTC_Common.IPTCConst.IPTC_FILE_READ_STATUS.E_IPTC_FILE_READ_ERROR_LENGTH:
                             m_ReadError = Properties.Resources.ReadErrToolTip2;
                             break;
-                        case IPTC_Common.IPTCConst.IPTC_FILE_READ_STATUS.UNKNOW_DATA:
+                        case IPTC_Common.IPTCConst.IPTC_FILE_READ_STATUS.E_IPTC_FILE_READ_ERROR_FORMAT:
                             m_ReadError = Properties.Resources.ReadErrToolTip3;
                             break;
-                        case IPTC_Common.IPTCConst.IPTC_FILE_READ_STATUS.UNMANAGED_IPTC:
+                        case IPTC_Common.IPTCConst.IPTC_FILE_READ_STATUS.E_IPTC_FILE_READ_ERROR_NOT_FOUND:
                             m_ReadError = Properties.Resources.ReadErrToolTip4;
                             break;
                     }

@@ -1,0 +1,57 @@
+using System.IO;
+using System.Linq;
+using System.Data;
+using IPTC_Common;
+using IPTC_FileManager;
+using Xunit;
+
+public class XmpFileTests
+{
+    private const string Packet =
+        "<x:xmpmeta xmlns:x=\"adobe:ns:meta/\"><rdf:RDF xmlns:rdf=\"http://www.w3.org/1999/02/22-rdf-syntax-ns#\">" +
+        "<rdf:Description rdf:about=\"\" xmlns:xmp=\"http://ns.adobe.com/xap/1.0/\"><xmp:Label>{0}</xmp:Label></rdf:Description>" +
+        "</rdf:RDF></x:xmpmeta>";
+
+    private static string TempFile(string name, string content = null)
+    {
+        string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+        Directory.CreateDirectory(dir);
+        string path = Path.Combine(dir, name);
+        if (content != null)
+        {
+            File.WriteAllText(path, content);
+        }
+        return path;
+    }
+
+    [Fact]
+    public void WrittenSidecarReadsBack()
+    {
+        string path = TempFile("preset.xmp");
+        IPTCFileInfoXMP xmp = new IPTCFileInfoXMP();
+        for (IPTCConst.IPTC_FILE_TAG tag = IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_CAPTION; tag <= IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_SOURCE; tag++)
+        {
+            xmp.SearchData(tag).Value = "v" + (int)tag;
+        }
+        Assert.Equal(IPTCConst.IPTC_FILE_WRITE_STATUS.E_IPTC_FILE_WRITE_SUCCESS, xmp.FileWrite(path));
+
+        IPTCFileInfoXMP read = new IPTCFileInfoXMP();
+        Assert.Equal(IPTCConst.IPTC_FILE_READ_STATUS.E_IPTC_FILE_READ_SUCCESS, read.FileRead(path));
+        string[] listed = read.XMPTable.Rows.Cast<DataRow>().Select(row => (string)row[1]).ToArray();
+        for (IPTCConst.IPTC_FILE_TAG tag = IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_CAPTION; tag <= IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_SOURCE; tag++)
+        {
+            Assert.Equal("v" + (int)tag, read.SearchData(tag).Value);
+            Assert.Contains("v" + (int)tag, listed);
+        }
+        Assert.Equal("preset.xmp", read.SearchData(IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_PROFILE).Value);
+    }
+
+
+
+    [Fact]
+    public void FileThatIsNotXmpIsAnError()
+    {
+        Assert.Equal(IPTCConst.IPTC_FILE_READ_STATUS.E_IPTC_FILE_READ_ERROR, new IPTCFileInfoXMP().FileRead(TempFile("a.xmp", "0,bellerio,profile,x")));
+        Assert.Equal(IPTCConst.IPTC_FILE_READ_STATUS.E_IPTC_FILE_READ_ERROR, new IPTCFileInfoXMP().FileRead(TempFile("b.xmp", "<x:other xmlns:x=\"adobe:ns:meta/\"/>")));
+    }
+}
