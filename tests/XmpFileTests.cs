@@ -46,12 +46,47 @@ public class XmpFileTests
         Assert.Equal("preset.xmp", read.SearchData(IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_PROFILE).Value);
     }
 
+    [Fact]
+    public void FieldsWithoutValueWriteEmpty()
+    {
+        string path = TempFile("city.xmp");
+        IPTCFileInfoXMP xmp = new IPTCFileInfoXMP();
+        xmp.SearchData(IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_CITY).Value = "Lyon";
+        Assert.Equal(IPTCConst.IPTC_FILE_WRITE_STATUS.E_IPTC_FILE_WRITE_SUCCESS, xmp.FileWrite(path));
 
+        IPTCFileInfoXMP read = new IPTCFileInfoXMP();
+        Assert.Equal(IPTCConst.IPTC_FILE_READ_STATUS.E_IPTC_FILE_READ_SUCCESS, read.FileRead(path));
+        Assert.Equal("Lyon", read.SearchData(IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_CITY).Value);
+        Assert.Equal("", read.SearchData(IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_CAPTION).Value);
+    }
+
+    [Fact]
+    public void UnmanagedElementIsKept()
+    {
+        IPTCFileInfoXMP xmp = new IPTCFileInfoXMP();
+        Assert.Equal(IPTCConst.IPTC_FILE_READ_STATUS.E_IPTC_FILE_READ_SUCCESS, xmp.FileRead(TempFile("in.xmp", string.Format(Packet, "keep me"))));
+        xmp.SearchData(IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_CITY).Value = "Lyon";
+        string path = TempFile("out.xmp");
+        Assert.Equal(IPTCConst.IPTC_FILE_WRITE_STATUS.E_IPTC_FILE_WRITE_SUCCESS, xmp.FileWrite(path));
+        string written = File.ReadAllText(path);
+        Assert.Contains("<xmp:Label>keep me</xmp:Label>", written);
+        Assert.Contains("<photoshop:City>Lyon</photoshop:City>", written);
+    }
 
     [Fact]
     public void FileThatIsNotXmpIsAnError()
     {
         Assert.Equal(IPTCConst.IPTC_FILE_READ_STATUS.E_IPTC_FILE_READ_ERROR, new IPTCFileInfoXMP().FileRead(TempFile("a.xmp", "0,bellerio,profile,x")));
         Assert.Equal(IPTCConst.IPTC_FILE_READ_STATUS.E_IPTC_FILE_READ_ERROR, new IPTCFileInfoXMP().FileRead(TempFile("b.xmp", "<x:other xmlns:x=\"adobe:ns:meta/\"/>")));
+    }
+
+    [Fact]
+    public void PacketPastLimitWarns()
+    {
+        IPTCFileInfoXMP xmp = new IPTCFileInfoXMP();
+        xmp.FileRead(TempFile("in.xmp", string.Format(Packet, new string('x', IPTCConst.IPTC_XMP_SAVE_FILE_MAX_SIZE))));
+        string path = TempFile("out.xmp");
+        Assert.Equal(IPTCConst.IPTC_FILE_WRITE_STATUS.E_IPTC_FILE_SIZE_WARNING, xmp.FileWrite(path));
+        Assert.True(File.Exists(path));
     }
 }

@@ -853,7 +853,7 @@ namespace IPTC_FileManager
             }
             // The field's value goes into the deepest element. A null value from a failed read
             // leaves that element empty.
-            writeElement.Value = this.SearchData(_tag).Value;
+            writeElement.Value = this.SearchData(_tag).Value ?? string.Empty;
         }
         #endregion
     }
