@@ -113,12 +113,12 @@ namespace IPTC_FileManager
                 {
                     List<string> outputList = IPTCConst.GetInstance().IPTC_FILE_DATA_MAP[nKey];
                     // Only file tags of 100 or more are tracked, so a missing line with a lower
-                    // tag is never reported as TagShortage.
+                    // tag is never reported as E_IPTC_FILE_READ_ERROR_NOT_VALUE.
                     if (!string.IsNullOrEmpty(outputList[0]) && Convert.ToInt32(outputList[0]) >= Convert.ToInt32("100"))
                     {    // ファイルタグ（100以上）が、存在していたら、リストに追加する。
                         // Add throws if two map entries share a file tag of 100 or more. The catch
                         // below turns that, or a non-numeric tag in Convert.ToInt32, into
-                        // IPTCFileNotExisted.
+                        // E_IPTC_FILE_READ_ERROR.
                         dicCmpFileRead.Add(outputList[0], false);
                     }
                 }
@@ -169,11 +169,12 @@ namespace IPTC_FileManager
                         if (nResult != IPTCConst.IPTC_FILE_READ_STATUS.E_IPTC_FILE_READ_SUCCESS)
                         {
                             // Reading stops at the first rejected line. Later lines are not read,
-                            // and the TagShortage pass below is skipped.
+                            // and the E_IPTC_FILE_READ_ERROR_NOT_VALUE pass below is skipped.
                             break;
                         }
                         // The tag is marked as present even when its value failed a check, so a
-                        // CommaInclude or Over80Char status is not replaced by TagShortage later.
+                        // E_IPTC_FILE_READ_ERROR_FORMAT or E_IPTC_FILE_READ_ERROR_LENGTH status is
+                        // not replaced by E_IPTC_FILE_READ_ERROR_NOT_VALUE later.
                         // Comment lines and untracked tags are added here as new keys set to true,
                         // which the final pass skips.
                         dicCmpFileRead[aryValueRead.ToList<string>()[0]] = true; // ファイルタグ存在するしたことを記録する。
@@ -282,7 +283,7 @@ namespace IPTC_FileManager
                     // Unmatched tags of 1 or less, 100–102, 200–209 and 300–301 are ignored
                     // without error. Any other unmatched tag, such as 150 or 302, rejects the
                     // file. A non-numeric tag throws here, and FileRead then reports
-                    // IPTCFileNotExisted.
+                    // E_IPTC_FILE_READ_ERROR.
                     if (nFileTag > 301 || (nFileTag >= 2 && nFileTag <= 99) ||
                         (nFileTag >= 103 && nFileTag <= 199) || (nFileTag >= 210 && nFileTag <= 299))
                     {
@@ -302,9 +303,9 @@ namespace IPTC_FileManager
                     if (iptcData.GetValueBytes() < iptcData.ValueMinBytes)
                     {    // 最小長に満たない場合
                         // This is checked before the comma test. A blank value for a field with a
-                        // minimum of 1 (Profile, Category) reports TagShortage, the same status as
-                        // a missing line, even if extra fields follow. Fields with a minimum of 0
-                        // never fail here.
+                        // minimum of 1 (Profile, Category) reports
+                        // E_IPTC_FILE_READ_ERROR_NOT_VALUE, the same status as a missing line,
+                        // even if extra fields follow. Fields with a minimum of 0 never fail here.
                         iptcData.ReadError = IPTCConst.IPTC_FILE_READ_STATUS.E_IPTC_FILE_READ_ERROR_NOT_VALUE; // タグが存在し、値が空の「空行」
                         iptcData.Value = null;
                     }
@@ -514,7 +515,7 @@ namespace IPTC_FileManager
             }
             catch
             {
-                // Any failure, including in the rewrite step, returns IPTCFileNotOutput.
+                // Any failure, including in the rewrite step, returns E_IPTC_FILE_WRITE_ERROR.
                 return IPTCConst.IPTC_FILE_WRITE_STATUS.E_IPTC_FILE_WRITE_ERROR;
             }
 

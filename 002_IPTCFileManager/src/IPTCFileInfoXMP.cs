@@ -391,7 +391,7 @@ namespace IPTC_FileManager
         /// <returns>属性</returns>
         public IPTCFileData SearchData(IPTCConst.IPTC_FILE_TAG _tag)
         {
-            // Tags with no case, including IN_VALID, return null.
+            // Tags with no case, including E_IPTC_FILE_TAG_NONE, return null.
             IPTCFileData returnValue = null;
 
             switch (_tag)
@@ -502,8 +502,8 @@ namespace IPTC_FileManager
         /// <returns>status</returns>
         public IPTCConst.IPTC_FILE_WRITE_STATUS FileWrite(string _filePath)
         {
-            // The write status starts as WRITE_ERROR and changes only after the file has been
-            // written and measured.
+            // The write status starts as E_IPTC_FILE_WRITE_ERROR and changes only after the file
+            // has been written and measured.
             IPTCConst.IPTC_FILE_WRITE_STATUS returnValue = IPTCConst.IPTC_FILE_WRITE_STATUS.E_IPTC_FILE_WRITE_ERROR;
             try
             {
