@@ -59,4 +59,18 @@ public class NmsFileTests
         Assert.Equal(IPTCConst.IPTC_FILE_READ_STATUS.E_IPTC_FILE_READ_ERROR_NOT_VALUE, info.SearchData(IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_HEADLINE).ReadError);
         Assert.Equal("first, comment", info.SearchData(IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_PROFILECOMMENT).Value);
     }
+
+    [Fact]
+    public void WritingTwiceGivesTheSameFile()
+    {
+        string first = Path.GetTempFileName();
+        string second = Path.GetTempFileName();
+        IPTCFileInfo info = new IPTCFileInfo();
+        IPTCFileData city = info.SearchData(IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_CITY);
+        city.Value = "Bergen, \"Vestland\"";
+        info.FileWrite(first);
+        info.FileWrite(second);
+        Assert.Equal(File.ReadAllText(first), File.ReadAllText(second));
+        Assert.Equal("Bergen, \"Vestland\"", city.Value);
+    }
 }

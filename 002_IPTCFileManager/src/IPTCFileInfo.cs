@@ -548,27 +548,23 @@ namespace IPTC_FileManager
 
                     // 「"」をエスケープする
                     string strValueBase = _data.Value;
-                    // This rewrites the field's own Value rather than a copy, so after FileWrite
-                    // the stored value holds the doubled quotes and, where added, the enclosing
-                    // quotes.
-                    _data.Value = _data.Value.Replace("\"", "\"\"");
-                    if (_data.Value != strValueBase)
+                    // The escaping is done on a copy, so the field's own Value is left unchanged.
+                    strValue = _data.Value.Replace("\"", "\"\"");
+                    if (strValue != strValueBase)
                     {
                         bEscape = true;
                     }
 
                     // 値にコンマまたは改行が含まれているとき
-                    if ((_data.Value.Contains(",") || _data.Value.Contains(Environment.NewLine) ||
-                                 _data.Value.Contains("\r") || _data.Value.Contains("\n")) || bEscape)
+                    if ((strValue.Contains(",") || strValue.Contains(Environment.NewLine) ||
+                                 strValue.Contains("\r") || strValue.Contains("\n")) || bEscape)
                     {
                         // 値を「"」で括る
-                        _data.Value = _data.Value.Insert(0, "\"");
+                        strValue = strValue.Insert(0, "\"");
                         // For example, He said "hi" becomes "He said ""hi""", and a,b becomes
                         // "a,b".
-                        _data.Value = _data.Value.Insert(_data.Value.Length, "\"");
+                        strValue = strValue.Insert(strValue.Length, "\"");
                     }
-
-                    strValue = _data.Value;
                 }
 
                 // An empty value still gets its trailing comma, so the reader sees four fields
