@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -135,6 +137,37 @@ public class MainFormTests
             form.Box(IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_STATE).SelectAll();
             Application.DoEvents();
             Assert.Contains("Osaka", city.acsCol.Cast<string>());
+        }
+    }
+
+    [Fact]
+    public void EnterInCaptionAddsOneLineBreak()
+    {
+        using (TestForm form = new TestForm())
+        {
+            CtmTextBox caption = form.Box(IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_CAPTION);
+            string typed = null;
+            Process xdotool = null;
+            int ticks = 0;
+            Timer timer = new Timer { Interval = 100 };
+            timer.Tick += (sender, e) =>
+            {
+                if (xdotool == null)
+                {
+                    caption.SelectAll();
+                    xdotool = Process.Start("xdotool", "windowfocus --sync " + form.Handle + " key o n e Return t w o");
+                }
+                else if ((xdotool.HasExited && caption.Text.EndsWith("two")) || ++ticks > 50)
+                {
+                    timer.Stop();
+                    typed = caption.Text;
+                    form.Close();
+                }
+            };
+            timer.Start();
+            // Key presses reach PreviewKeyDown only inside Application.Run, not through DoEvents.
+            Application.Run(form);
+            Assert.Equal("one" + Environment.NewLine + "two", typed);
         }
     }
 }

@@ -349,6 +349,8 @@ namespace IPTC_Preset_Manager {
             }
             private void ctmKeyDown(object sender, KeyEventArgs e) {
                 if ( ctmMultiLine && e.KeyCode == Keys.Enter ) {
+                    // The line break is already inserted, so the box must not add its own.
+                    e.SuppressKeyPress = true;
                     try {
                         // Puts the caret right after the inserted line break. Selection failures
                         // are ignored.
