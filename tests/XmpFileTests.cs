@@ -77,7 +77,13 @@ public class XmpFileTests
     public void FileThatIsNotXmpIsAnError()
     {
         Assert.Equal(IPTCConst.IPTC_FILE_READ_STATUS.E_IPTC_FILE_READ_ERROR, new IPTCFileInfoXMP().FileRead(TempFile("a.xmp", "0,bellerio,profile,x")));
-        Assert.Equal(IPTCConst.IPTC_FILE_READ_STATUS.E_IPTC_FILE_READ_ERROR, new IPTCFileInfoXMP().FileRead(TempFile("b.xmp", "<x:other xmlns:x=\"adobe:ns:meta/\"/>")));
+        IPTCFileInfoXMP other = new IPTCFileInfoXMP();
+        Assert.Equal(IPTCConst.IPTC_FILE_READ_STATUS.E_IPTC_FILE_READ_ERROR, other.FileRead(TempFile("b.xmp", "<x:other xmlns:x=\"adobe:ns:meta/\"/>")));
+
+        other.SearchData(IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_CITY).Value = "Lyon";
+        string path = TempFile("c.xmp");
+        Assert.Equal(IPTCConst.IPTC_FILE_WRITE_STATUS.E_IPTC_FILE_WRITE_SUCCESS, other.FileWrite(path));
+        Assert.Contains("<photoshop:City>Lyon</photoshop:City>", File.ReadAllText(path));
     }
 
     [Fact]

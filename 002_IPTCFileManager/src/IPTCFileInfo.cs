@@ -294,7 +294,7 @@ namespace IPTC_FileManager
                 else
                 {    // 該当する領域が、存在するとき
                      // 読み込んだ値を設定する。
-                    iptcData.Value = _dataList[3];
+                    iptcData.Value = _dataList.Count > 3 ? _dataList[3] : string.Empty;
 
                     // 値の整形
                     SetReadValue(iptcData);

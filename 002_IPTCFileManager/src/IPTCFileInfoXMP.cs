@@ -224,11 +224,11 @@ namespace IPTC_FileManager
                 {
                     this.XMPDoc = XDocument.Load(xmlReader, LoadOptions.PreserveWhitespace);
                     //メタデータは要素ありか。無い場合はエラー（ファイル→Adobe BridgeでXMPがful-packetになる場合）
-                    if (!this.XMPDoc.Elements().Any()) { return IPTCConst.IPTC_FILE_READ_STATUS.E_IPTC_FILE_READ_ERROR; }
+                    if (!this.XMPDoc.Elements().Any()) { this.XMPDoc = null; return IPTCConst.IPTC_FILE_READ_STATUS.E_IPTC_FILE_READ_ERROR; }
                     //rootはxmpmetaか。違う場合はエラー
-                    if (!"xmpmeta".Equals(this.XMPDoc.Root.Name.LocalName.ToLower())) { return IPTCConst.IPTC_FILE_READ_STATUS.E_IPTC_FILE_READ_ERROR; }
+                    if (!"xmpmeta".Equals(this.XMPDoc.Root.Name.LocalName.ToLower())) { this.XMPDoc = null; return IPTCConst.IPTC_FILE_READ_STATUS.E_IPTC_FILE_READ_ERROR; }
                     //ルートの下要素が1つでなかったり、rdfでない場合は取得できない
-                    if (this.XMPDoc.Root.Elements().Count() != 1 || !"rdf".Equals(this.XMPDoc.Root.Elements().First().Name.LocalName.ToLower())) { return IPTCConst.IPTC_FILE_READ_STATUS.E_IPTC_FILE_READ_ERROR; }
+                    if (this.XMPDoc.Root.Elements().Count() != 1 || !"rdf".Equals(this.XMPDoc.Root.Elements().First().Name.LocalName.ToLower())) { this.XMPDoc = null; return IPTCConst.IPTC_FILE_READ_STATUS.E_IPTC_FILE_READ_ERROR; }
 
                     // xmlns名前空間取得
                     this.m_NameSpaceManager = this.CreateNameSpaceManeger(false);
