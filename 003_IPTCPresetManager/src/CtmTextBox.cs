@@ -100,13 +100,10 @@ namespace IPTC_Preset_Manager {
         /// </summary>
         public bool Multiline {
             set {
-                // With false, only the flag is cleared and the inner box keeps any earlier style.
-                // With true, the base class sees the change and re-reads CreateParams.
+                // The base class sees the change and re-reads CreateParams.
                 if ( InputTextBox != null ) {
                     InputTextBox.ctmMultiLine = value;
-                    if (value == true ) {
-                        InputTextBox.Multiline = value;
-                    }
+                    InputTextBox.Multiline = value;
                 }
             }
         }
@@ -228,8 +225,9 @@ namespace IPTC_Preset_Manager {
                 m_isError = true;
             }
             if (m_isError || m_ReadError != null) {
-                Pen p = new Pen(_ErrorBorderColor);
-                e.Graphics.DrawRectangle(p, new Rectangle(0, 0, this.ClientSize.Width - 1, this.ClientSize.Height - 1));
+                using (Pen p = new Pen(_ErrorBorderColor)) {
+                    e.Graphics.DrawRectangle(p, new Rectangle(0, 0, this.ClientSize.Width - 1, this.ClientSize.Height - 1));
+                }
                 SetToolTip(true, tooltip);
             } else {
                 SetToolTip(false);
