@@ -13,7 +13,7 @@ namespace IPTC_FileManager
         private int m_valueMin;
         private string m_value;
         private bool m_isOnlyAscii;
-        private int m_valueMax = 256;
+        private int m_valueMax = IPTCConst.IPTC_INTPUT_MAX_LENGTH_DEFAULT;
         private IPTCConst.IPTC_FILE_TAG m_tag = IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_NONE;
         /// <summary>
         /// NONE means the field has not been filled by a read yet; SetReadData only accepts a value
@@ -49,7 +49,7 @@ namespace IPTC_FileManager
         /// Limits are in UTF-8 bytes, not characters. The ASCII-only flag is stored but not
         /// consulted by any method here.
         /// </summary>
-        public IPTCFileData(IPTCConst.IPTC_FILE_TAG _tag, int _maxLength = 256, int _minLength = 0, bool _isAsciiOnly = false)
+        public IPTCFileData(IPTCConst.IPTC_FILE_TAG _tag, int _maxLength = IPTCConst.IPTC_INTPUT_MAX_LENGTH_DEFAULT, int _minLength = IPTCConst.IPTC_INTPUT_MIN_LENGTH_DEFAULT, bool _isAsciiOnly = false)
         {
             m_tag = _tag;
             m_valueMax = _maxLength;

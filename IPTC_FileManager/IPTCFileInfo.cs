@@ -67,31 +67,31 @@ namespace IPTC_FileManager
         private void InitData()
         {
             // IPTCプロファイルIDの最大取得バイト数は、「プロファイル情報:xxxxx」の18バイト
-            m_Profile = new IPTCFileData(IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_PROFILE, 18, 1, true);
-            m_ProfileComment = new IPTCFileData(IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_PROFILECOMMENT, 256, 0, false);
+            m_Profile = new IPTCFileData(IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_PROFILE, IPTCConst.IPTC_INTPUT_MAX_LENGTH_PROFILE, IPTCConst.IPTC_INTPUT_MIN_LENGTH_PROFILE, true);
+            m_ProfileComment = new IPTCFileData(IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_PROFILECOMMENT, IPTCConst.IPTC_INTPUT_MAX_LENGTH_DEFAULT, IPTCConst.IPTC_INTPUT_MIN_LENGTH_DEFAULT, false);
             // Only the comment field starts as Success, so a file without a comment line leaves
             // that field free of error.
             m_ProfileComment.ReadError = IPTCConst.IPTC_FILE_READ_STATUS.E_IPTC_FILE_READ_SUCCESS; // コメント行は、読み取りエラー扱いではありません
-            m_Caption = new IPTCFileData(IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_CAPTION, 2000, 0, false);
-            m_EventID = new IPTCFileData(IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_EVENTID, 64, 0, false);
-            m_Headline = new IPTCFileData(IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_HEADLINE, 256, 0, false);
-            m_ObjectName = new IPTCFileData(IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_OBJECTNAME, 256, 0, false);
-            m_City = new IPTCFileData(IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_CITY, 256, 0, false);
-            m_State = new IPTCFileData(IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_STATE, 256, 0, false);
-            m_Country = new IPTCFileData(IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_COUNTRY, 256, 0, false);
-            m_Category = new IPTCFileData(IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_CATEGORY, 3, 0, true);
-            m_SuppCat = new IPTCFileData(IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_SUPPCAT, 256, 0, false);
-            m_Byline = new IPTCFileData(IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_BYLINE, 256, 0, false);
-            m_BylineTitle = new IPTCFileData(IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_BYLINETITLE, 256, 0, false);
-            m_WriterEditor = new IPTCFileData(IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_WRITEREDITOR, 256, 0, false);
-            m_Credit = new IPTCFileData(IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_CREDIT, 256, 0, false);
-            m_Source = new IPTCFileData(IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_SOURCE, 256, 0, false);
+            m_Caption = new IPTCFileData(IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_CAPTION, IPTCConst.IPTC_INTPUT_MAX_LENGTH_CAPTION, IPTCConst.IPTC_INTPUT_MIN_LENGTH_DEFAULT, false);
+            m_EventID = new IPTCFileData(IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_EVENTID, IPTCConst.IPTC_INTPUT_MAX_LENGTH_EVENTID, IPTCConst.IPTC_INTPUT_MIN_LENGTH_DEFAULT, false);
+            m_Headline = new IPTCFileData(IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_HEADLINE, IPTCConst.IPTC_INTPUT_MAX_LENGTH_DEFAULT, IPTCConst.IPTC_INTPUT_MIN_LENGTH_DEFAULT, false);
+            m_ObjectName = new IPTCFileData(IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_OBJECTNAME, IPTCConst.IPTC_INTPUT_MAX_LENGTH_DEFAULT, IPTCConst.IPTC_INTPUT_MIN_LENGTH_DEFAULT, false);
+            m_City = new IPTCFileData(IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_CITY, IPTCConst.IPTC_INTPUT_MAX_LENGTH_DEFAULT, IPTCConst.IPTC_INTPUT_MIN_LENGTH_DEFAULT, false);
+            m_State = new IPTCFileData(IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_STATE, IPTCConst.IPTC_INTPUT_MAX_LENGTH_DEFAULT, IPTCConst.IPTC_INTPUT_MIN_LENGTH_DEFAULT, false);
+            m_Country = new IPTCFileData(IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_COUNTRY, IPTCConst.IPTC_INTPUT_MAX_LENGTH_DEFAULT, IPTCConst.IPTC_INTPUT_MIN_LENGTH_DEFAULT, false);
+            m_Category = new IPTCFileData(IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_CATEGORY, IPTCConst.IPTC_INTPUT_MAX_LENGTH_CATEGORY, IPTCConst.IPTC_INTPUT_MIN_LENGTH_DEFAULT, true);
+            m_SuppCat = new IPTCFileData(IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_SUPPCAT, IPTCConst.IPTC_INTPUT_MAX_LENGTH_DEFAULT, IPTCConst.IPTC_INTPUT_MIN_LENGTH_DEFAULT, false);
+            m_Byline = new IPTCFileData(IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_BYLINE, IPTCConst.IPTC_INTPUT_MAX_LENGTH_DEFAULT, IPTCConst.IPTC_INTPUT_MIN_LENGTH_DEFAULT, false);
+            m_BylineTitle = new IPTCFileData(IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_BYLINETITLE, IPTCConst.IPTC_INTPUT_MAX_LENGTH_DEFAULT, IPTCConst.IPTC_INTPUT_MIN_LENGTH_DEFAULT, false);
+            m_WriterEditor = new IPTCFileData(IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_WRITEREDITOR, IPTCConst.IPTC_INTPUT_MAX_LENGTH_DEFAULT, IPTCConst.IPTC_INTPUT_MIN_LENGTH_DEFAULT, false);
+            m_Credit = new IPTCFileData(IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_CREDIT, IPTCConst.IPTC_INTPUT_MAX_LENGTH_DEFAULT, IPTCConst.IPTC_INTPUT_MIN_LENGTH_DEFAULT, false);
+            m_Source = new IPTCFileData(IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_SOURCE, IPTCConst.IPTC_INTPUT_MAX_LENGTH_DEFAULT, IPTCConst.IPTC_INTPUT_MIN_LENGTH_DEFAULT, false);
             // Version is never set from the file, because SearchData has no case for it. Its value
             // is fixed just below and is only written.
-            m_Version = new IPTCFileData(IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_VERSION, 256, 0, false);
+            m_Version = new IPTCFileData(IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_VERSION, IPTCConst.IPTC_INTPUT_MAX_LENGTH_DEFAULT, IPTCConst.IPTC_INTPUT_MIN_LENGTH_DEFAULT, false);
 
             // IPTCバージョンは固定値（01.00）
-            m_Version.Value = "01.00";
+            m_Version.Value = IPTCConst.IPTC_INTPUT_VERSION;
         }
 
         /// <summary>
@@ -534,7 +534,7 @@ namespace IPTC_FileManager
             {    // コメント行
                 // The comment is neither quoted nor escaped, and a null comment writes a lone "#"
                 // line.
-                strOutputValue = string.Format("#{0}", _data.Value);
+                strOutputValue = string.Format(IPTCConst.IPTC_FILE_WRITE_FORMAT_COMMENT, _data.Value);
             }
             else
             {    // コメント行以外の出力行の場合
@@ -569,7 +569,7 @@ namespace IPTC_FileManager
 
                 // An empty value still gets its trailing comma, so the reader sees four fields
                 // with an empty value.
-                strOutputValue = string.Format("{0},{1},{2},{3}",
+                strOutputValue = string.Format(IPTCConst.IPTC_FILE_WRITE_FORMAT,
                                                         outputList[0],
                                                         outputList[1],
                                                         outputList[2],

@@ -113,37 +113,37 @@ namespace IPTC_FileManager
         private void InitData()
         {
             // プロフィール
-            this.m_Profile = new IPTCFileData(IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_PROFILE, 18, 1, true);
+            this.m_Profile = new IPTCFileData(IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_PROFILE, IPTCConst.IPTC_INTPUT_MAX_LENGTH_PROFILE, IPTCConst.IPTC_INTPUT_MIN_LENGTH_PROFILE, true);
             // プロフィールコメント
-            this.m_ProfileComment = new IPTCFileData(IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_PROFILECOMMENT, 256, 0, false);
+            this.m_ProfileComment = new IPTCFileData(IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_PROFILECOMMENT, IPTCConst.IPTC_INTPUT_MAX_LENGTH_DEFAULT, IPTCConst.IPTC_INTPUT_MIN_LENGTH_DEFAULT, false);
             // キャプション
-            this.m_Caption = new IPTCFileData(IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_CAPTION, 2000, 0);
+            this.m_Caption = new IPTCFileData(IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_CAPTION, IPTCConst.IPTC_INTPUT_MAX_LENGTH_CAPTION, IPTCConst.IPTC_INTPUT_MIN_LENGTH_DEFAULT);
             // 名称
-            this.m_EventID = new IPTCFileData(IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_EVENTID, 64, 0);
+            this.m_EventID = new IPTCFileData(IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_EVENTID, IPTCConst.IPTC_INTPUT_MAX_LENGTH_EVENTID, IPTCConst.IPTC_INTPUT_MIN_LENGTH_DEFAULT);
             // 見出し
-            this.m_Headline = new IPTCFileData(IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_HEADLINE, 256, 0);
+            this.m_Headline = new IPTCFileData(IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_HEADLINE, IPTCConst.IPTC_INTPUT_MAX_LENGTH_DEFAULT, IPTCConst.IPTC_INTPUT_MIN_LENGTH_DEFAULT);
             // 題名
-            this.m_ObjectName = new IPTCFileData(IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_OBJECTNAME, 256, 0);
+            this.m_ObjectName = new IPTCFileData(IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_OBJECTNAME, IPTCConst.IPTC_INTPUT_MAX_LENGTH_DEFAULT, IPTCConst.IPTC_INTPUT_MIN_LENGTH_DEFAULT);
             // 市区
-            this.m_City = new IPTCFileData(IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_CITY, 256, 0);
+            this.m_City = new IPTCFileData(IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_CITY, IPTCConst.IPTC_INTPUT_MAX_LENGTH_DEFAULT, IPTCConst.IPTC_INTPUT_MIN_LENGTH_DEFAULT);
             // 県
-            this.m_State = new IPTCFileData(IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_STATE, 256, 0);
+            this.m_State = new IPTCFileData(IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_STATE, IPTCConst.IPTC_INTPUT_MAX_LENGTH_DEFAULT, IPTCConst.IPTC_INTPUT_MIN_LENGTH_DEFAULT);
             // 国名
-            this.m_Country = new IPTCFileData(IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_COUNTRY, 256, 0);
+            this.m_Country = new IPTCFileData(IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_COUNTRY, IPTCConst.IPTC_INTPUT_MAX_LENGTH_DEFAULT, IPTCConst.IPTC_INTPUT_MIN_LENGTH_DEFAULT);
             // カテゴリ
-            this.m_Category = new IPTCFileData(IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_CATEGORY, 3, 0, true);
+            this.m_Category = new IPTCFileData(IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_CATEGORY, IPTCConst.IPTC_INTPUT_MAX_LENGTH_CATEGORY, IPTCConst.IPTC_INTPUT_MIN_LENGTH_DEFAULT, true);
             // 補足カテゴリ
-            this.m_SuppCat = new IPTCFileData(IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_SUPPCAT, 256, 0, false);
+            this.m_SuppCat = new IPTCFileData(IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_SUPPCAT, IPTCConst.IPTC_INTPUT_MAX_LENGTH_DEFAULT, IPTCConst.IPTC_INTPUT_MIN_LENGTH_DEFAULT, false);
             // タイトル
-            this.m_Byline = new IPTCFileData(IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_BYLINE, 256, 0);
+            this.m_Byline = new IPTCFileData(IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_BYLINE, IPTCConst.IPTC_INTPUT_MAX_LENGTH_DEFAULT, IPTCConst.IPTC_INTPUT_MIN_LENGTH_DEFAULT);
             // 身分
-            this.m_BylineTitle = new IPTCFileData(IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_BYLINETITLE, 256, 0);
+            this.m_BylineTitle = new IPTCFileData(IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_BYLINETITLE, IPTCConst.IPTC_INTPUT_MAX_LENGTH_DEFAULT, IPTCConst.IPTC_INTPUT_MIN_LENGTH_DEFAULT);
             // 編集人
-            this.m_WriterEditor = new IPTCFileData(IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_WRITEREDITOR, 256, 0);
+            this.m_WriterEditor = new IPTCFileData(IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_WRITEREDITOR, IPTCConst.IPTC_INTPUT_MAX_LENGTH_DEFAULT, IPTCConst.IPTC_INTPUT_MIN_LENGTH_DEFAULT);
             // クレジット
-            this.m_Credit = new IPTCFileData(IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_CREDIT, 256, 0);
+            this.m_Credit = new IPTCFileData(IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_CREDIT, IPTCConst.IPTC_INTPUT_MAX_LENGTH_DEFAULT, IPTCConst.IPTC_INTPUT_MIN_LENGTH_DEFAULT);
             // 出所
-            this.m_Source = new IPTCFileData(IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_SOURCE, 256, 0);
+            this.m_Source = new IPTCFileData(IPTCConst.IPTC_FILE_TAG.E_IPTC_FILE_TAG_SOURCE, IPTCConst.IPTC_INTPUT_MAX_LENGTH_DEFAULT, IPTCConst.IPTC_INTPUT_MIN_LENGTH_DEFAULT);
 
             // ファイル情報格納テーブル
             this.XMPTable = new XMPDataTable();
@@ -176,29 +176,29 @@ namespace IPTC_FileManager
 
             // The defaults fill in only prefixes the document lacks, so XPath and CreateElement
             // can resolve these six names even for a new document.
-            if (!returnValue.HasNamespace("x"))
+            if (!returnValue.HasNamespace(IPTCConst.IPTC_FILE_FORMAT_TAG_X))
             {
-                returnValue.AddNamespace("x", "adobe:ns:meta/");
+                returnValue.AddNamespace(IPTCConst.IPTC_FILE_FORMAT_TAG_X, IPTCConst.IPTC_FILE_FORMAT_URI_X);
             }
-            if (!returnValue.HasNamespace("xmp"))
+            if (!returnValue.HasNamespace(IPTCConst.IPTC_FILE_FORMAT_TAG_XMP))
             {
-                returnValue.AddNamespace("xmp", "http://ns.adobe.com/xap/1.0/");
+                returnValue.AddNamespace(IPTCConst.IPTC_FILE_FORMAT_TAG_XMP, IPTCConst.IPTC_FILE_FORMAT_URI_XMP);
             }
-            if (!returnValue.HasNamespace("rdf"))
+            if (!returnValue.HasNamespace(IPTCConst.IPTC_FILE_FORMAT_TAG_RDF))
             {
-                returnValue.AddNamespace("rdf", "http://www.w3.org/1999/02/22-rdf-syntax-ns#");
+                returnValue.AddNamespace(IPTCConst.IPTC_FILE_FORMAT_TAG_RDF, IPTCConst.IPTC_FILE_FORMAT_URI_RDF);
             }
-            if (!returnValue.HasNamespace("dc"))
+            if (!returnValue.HasNamespace(IPTCConst.IPTC_FILE_FORMAT_TAG_DC))
             {
-                returnValue.AddNamespace("dc", "http://purl.org/dc/elements/1.1/");
+                returnValue.AddNamespace(IPTCConst.IPTC_FILE_FORMAT_TAG_DC, IPTCConst.IPTC_FILE_FORMAT_URI_DC);
             }
-            if (!returnValue.HasNamespace("Iptc4xmpExt"))
+            if (!returnValue.HasNamespace(IPTCConst.IPTC_FILE_FORMAT_TAG_EXT))
             {
-                returnValue.AddNamespace("Iptc4xmpExt", "http://iptc.org/std/Iptc4xmpExt/2008-02-29/");
+                returnValue.AddNamespace(IPTCConst.IPTC_FILE_FORMAT_TAG_EXT, IPTCConst.IPTC_FILE_FORMAT_URI_EXT);
             }
-            if (!returnValue.HasNamespace("photoshop"))
+            if (!returnValue.HasNamespace(IPTCConst.IPTC_FILE_FORMAT_TAG_PHOTOSHOP))
             {
-                returnValue.AddNamespace("photoshop", "http://ns.adobe.com/photoshop/1.0/");
+                returnValue.AddNamespace(IPTCConst.IPTC_FILE_FORMAT_TAG_PHOTOSHOP, IPTCConst.IPTC_FILE_FORMAT_URI_PHOTOSHOP);
             }
             return returnValue;
         }
@@ -226,9 +226,9 @@ namespace IPTC_FileManager
                     //メタデータは要素ありか。無い場合はエラー（ファイル→Adobe BridgeでXMPがful-packetになる場合）
                     if (!this.XMPDoc.Elements().Any()) { this.XMPDoc = null; return IPTCConst.IPTC_FILE_READ_STATUS.E_IPTC_FILE_READ_ERROR; }
                     //rootはxmpmetaか。違う場合はエラー
-                    if (!"xmpmeta".Equals(this.XMPDoc.Root.Name.LocalName.ToLower())) { this.XMPDoc = null; return IPTCConst.IPTC_FILE_READ_STATUS.E_IPTC_FILE_READ_ERROR; }
+                    if (!IPTCConst.IPTC_FILE_FORMAT_TAG_XMPMETA.Equals(this.XMPDoc.Root.Name.LocalName.ToLower())) { this.XMPDoc = null; return IPTCConst.IPTC_FILE_READ_STATUS.E_IPTC_FILE_READ_ERROR; }
                     //ルートの下要素が1つでなかったり、rdfでない場合は取得できない
-                    if (this.XMPDoc.Root.Elements().Count() != 1 || !"rdf".Equals(this.XMPDoc.Root.Elements().First().Name.LocalName.ToLower())) { this.XMPDoc = null; return IPTCConst.IPTC_FILE_READ_STATUS.E_IPTC_FILE_READ_ERROR; }
+                    if (this.XMPDoc.Root.Elements().Count() != 1 || !IPTCConst.IPTC_FILE_FORMAT_TAG_RDF.Equals(this.XMPDoc.Root.Elements().First().Name.LocalName.ToLower())) { this.XMPDoc = null; return IPTCConst.IPTC_FILE_READ_STATUS.E_IPTC_FILE_READ_ERROR; }
 
                     // xmlns名前空間取得
                     this.m_NameSpaceManager = this.CreateNameSpaceManeger(false);
@@ -522,7 +522,7 @@ namespace IPTC_FileManager
                     writeElement = this.CreateElement(xmpmetaElement, "rdf", "RDF", new List<XAttribute>() { this.CreateXmlnsAttribute("rdf") }, true, false);
                     //<?xpacket begin="" id="W5M0MpCehiHzreSzNTczkc9d"? >
                     //<?xpacket end="w"? >
-                    this.XMPDoc = new XDocument(new XProcessingInstruction("xpacket", "begin=\"\" id=\"W5M0MpCehiHzreSzNTczkc9d\""), xmpmetaElement, new XProcessingInstruction("xpacket", "end=\"w\""));
+                    this.XMPDoc = new XDocument(new XProcessingInstruction(IPTCConst.IPTC_FILE_FORMAT_Processing, "begin=\"\" id=\"W5M0MpCehiHzreSzNTczkc9d\""), xmpmetaElement, new XProcessingInstruction(IPTCConst.IPTC_FILE_FORMAT_Processing, "end=\"w\""));
                 }
                 else
                 {
@@ -550,7 +550,7 @@ namespace IPTC_FileManager
                 if (writeElement != null)
                 {
                     //値
-                    writeElement.Value = string.Format("{0:yyyy-MM-dd}T{0:HH:mm:ss.ff}", DateTime.Now);
+                    writeElement.Value = string.Format(IPTCConst.IPTC_FILE_WRITE_FORMAT_CREATEDATE, DateTime.Now);
                 }
                 // 要素を作成(xmp:Rating)
                 writeElement = this.CreateElement(aboutRdfDescriptionElement, "xmp", "Rating", new List<XAttribute>(), true, true);
@@ -631,7 +631,7 @@ namespace IPTC_FileManager
                     toBridgeDevice = fs.Length;
                 }
                 //Bridgeで読み込み可能な最大値チェック
-                if (30720L < toBridgeDevice)
+                if (IPTCConst.IPTC_XMP_SAVE_FILE_MAX_SIZE < toBridgeDevice)
                 {
                     returnValue = IPTCConst.IPTC_FILE_WRITE_STATUS.E_IPTC_FILE_SIZE_WARNING;
                 }

@@ -27,7 +27,7 @@ namespace IPTC_Preset_Manager {
         public AutoCompleteStringCollection acsCol = null;
 
         public int inputBytesMin = 0;
-        public int inputBytesMax = 256;
+        public int inputBytesMax = IPTC_Common.IPTCConst.IPTC_INTPUT_MAX_LENGTH_DEFAULT;
         public bool isOnlyASCII = false;
 
         /// <summary>
@@ -128,7 +128,7 @@ namespace IPTC_Preset_Manager {
             InputTextBox.AutoCompleteSource = AutoCompleteSource.CustomSource;
             InputTextBox.AutoCompleteCustomSource = acsCol;
             // One character above the 2000-byte cap lets OnPaint detect and trim over-long text.
-            InputTextBox.MaxLength = 2000 +1;
+            InputTextBox.MaxLength = IPTC_Common.IPTCConst.IPTC_INTPUT_LIMIT_LENGTH + 1;
 
             InputTextBox.Enter += new EventHandler(InputTextBox_Refresh); ;
             InputTextBox.TextChanged += new EventHandler(InputTextBox_Refresh);
@@ -180,7 +180,7 @@ namespace IPTC_Preset_Manager {
                         str = str.Replace("\r\n", "\n");
                         // The cap is fixed at 2000 bytes, independent of inputBytesMax, and
                         // matches the inner MaxLength of 2001.
-                        if (System.Text.Encoding.GetEncoding("utf-8").GetByteCount(str) <= 2000) {
+                        if (System.Text.Encoding.GetEncoding("utf-8").GetByteCount(str) <= IPTC_Common.IPTCConst.IPTC_INTPUT_LIMIT_LENGTH) {
                             if (i == 1) break;
                             // Assigning Text here fires TextChanged, which invalidates and runs
                             // this paint again.
@@ -204,7 +204,7 @@ namespace IPTC_Preset_Manager {
                     while (true) {
                         var str = InputTextBox.Text.Substring(0, InputTextBox.Text.Length - i);
                         str = str.Replace("\r\n", "\n");
-                        if (System.Text.Encoding.GetEncoding("utf-8").GetByteCount(str) <= 2000) {
+                        if (System.Text.Encoding.GetEncoding("utf-8").GetByteCount(str) <= IPTC_Common.IPTCConst.IPTC_INTPUT_LIMIT_LENGTH) {
                             if (i == 1) break;
                             InputTextBox.Text = InputTextBox.Text.Substring(0, InputTextBox.Text.Length - i + 1);
                             InputTextBox.SelectionStart = InputTextBox.Text.Length;
