@@ -114,7 +114,7 @@ namespace IPTC_FileManager
                     List<string> outputList = IPTCConst.GetInstance().IPTC_FILE_DATA_MAP[nKey];
                     // Only file tags of 100 or more are tracked, so a missing line with a lower
                     // tag is never reported as E_IPTC_FILE_READ_ERROR_NOT_VALUE.
-                    if (!string.IsNullOrEmpty(outputList[0]) && Convert.ToInt32(outputList[0]) >= Convert.ToInt32("100"))
+                    if (!string.IsNullOrEmpty(outputList[0]) && Convert.ToInt32(outputList[0]) >= 100)
                     {    // ファイルタグ（100以上）が、存在していたら、リストに追加する。
                         // Add throws if two map entries share a file tag of 100 or more. The catch
                         // below turns that, or a non-numeric tag in Convert.ToInt32, into
@@ -177,7 +177,7 @@ namespace IPTC_FileManager
                         // not replaced by E_IPTC_FILE_READ_ERROR_NOT_VALUE later.
                         // Comment lines and untracked tags are added here as new keys set to true,
                         // which the final pass skips.
-                        dicCmpFileRead[aryValueRead.ToList<string>()[0]] = true; // ファイルタグ存在するしたことを記録する。
+                        dicCmpFileRead[aryValueRead[0]] = true; // ファイルタグ存在するしたことを記録する。
                     }
                 }
 

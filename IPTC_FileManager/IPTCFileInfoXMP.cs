@@ -311,19 +311,19 @@ namespace IPTC_FileManager
             string beforetag = string.Empty;
             // Blanks the tag on consecutive duplicate rows so a multi-item property shows its name
             // only once in the table.
-            foreach (var item in this.XMPTable.Rows)
+            foreach (DataRow item in this.XMPTable.Rows)
             {
                 // beforetag stays the last non-blank tag, so every following duplicate is blanked
                 // too, not just the second one.
-                if (beforetag.Equals(((DataRow)item)[0]))
+                if (beforetag.Equals(item[0]))
                 {
-                    ((DataRow)item)[0] = string.Empty;
+                    item[0] = string.Empty;
                 }
                 else
                 {
                     // Tags repeat only when they are adjacent; the same tag further down after a
                     // different one is shown again.
-                    beforetag = ((DataRow)item)[0].ToString();
+                    beforetag = item[0].ToString();
                 }
             }
         }

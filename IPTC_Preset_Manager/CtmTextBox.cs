@@ -130,7 +130,7 @@ namespace IPTC_Preset_Manager {
             // One character above the 2000-byte cap lets OnPaint detect and trim over-long text.
             InputTextBox.MaxLength = IPTC_Common.IPTCConst.IPTC_INTPUT_LIMIT_LENGTH + 1;
 
-            InputTextBox.Enter += new EventHandler(InputTextBox_Refresh); ;
+            InputTextBox.Enter += new EventHandler(InputTextBox_Refresh);
             InputTextBox.TextChanged += new EventHandler(InputTextBox_Refresh);
             InputTextBox.LostFocus += new EventHandler(InputTextBox_LostFocus);
             
