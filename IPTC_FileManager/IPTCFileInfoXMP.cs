@@ -620,7 +620,7 @@ namespace IPTC_FileManager
                 // between elements before the file size is measured.
                 XmlDocument saveDocBridgeCheck = new XmlDocument();
                 saveDocBridgeCheck.Load(_filePath);
-                long toBridgeDevice = 0;
+                long saveFileSize = 0;
                 using (System.IO.FileStream fs = new System.IO.FileStream(_filePath, System.IO.FileMode.Create))
                 {
                     using (XmlWriter xw = XmlWriter.Create(fs, writeSetting))
@@ -628,10 +628,10 @@ namespace IPTC_FileManager
                         saveDocBridgeCheck.Save(xw);
                     }
                     //1024*30
-                    toBridgeDevice = fs.Length;
+                    saveFileSize = fs.Length;
                 }
                 //Bridgeで読み込み可能な最大値チェック
-                if (IPTCConst.IPTC_XMP_SAVE_FILE_MAX_SIZE < toBridgeDevice)
+                if (IPTCConst.IPTC_XMP_SAVE_FILE_MAX_SIZE < saveFileSize)
                 {
                     returnValue = IPTCConst.IPTC_FILE_WRITE_STATUS.E_IPTC_FILE_SIZE_WARNING;
                 }
@@ -715,26 +715,26 @@ namespace IPTC_FileManager
         private XElement CreateElement(XElement _TargetElement, string _ElementName, List<XAttribute> _Attributes, bool _IsAddElementReturn = true, bool _IsRebuild = false)
         {
             XElement returnValue = null;
-            bool isCreateElement = false;
+            bool isExistingElement = false;
 
             // 要素の生成
             if (_TargetElement != null)
             {
                 // The lookup is relative, so only direct children of the target element are
                 // matched.
-                IEnumerable<XElement> createElements = _TargetElement.XPathSelectElements(_ElementName, this.m_NameSpaceManager);
+                IEnumerable<XElement> foundElements = _TargetElement.XPathSelectElements(_ElementName, this.m_NameSpaceManager);
                 //要素が見つかった。
-                if (createElements.Any())
+                if (foundElements.Any())
                 {
                     //属性がある
                     if (_Attributes.Any())
                     {
                         //属性が一致する要素を取得する
-                        foreach (var createElement in createElements)
+                        foreach (var foundElement in foundElements)
                         {
                             int checkCount = 0;
                             //属性を利用して新規追加要素か判定
-                            foreach (XAttribute attribute in createElement.Attributes())
+                            foreach (XAttribute attribute in foundElement.Attributes())
                             {
                                 foreach (XAttribute newAddAttribute in _Attributes)
                                 {
@@ -752,8 +752,8 @@ namespace IPTC_FileManager
                             // new sibling is added even though same-named elements exist.
                             if (checkCount == _Attributes.Count())
                             {
-                                returnValue = createElement;
-                                isCreateElement = true;
+                                returnValue = foundElement;
+                                isExistingElement = true;
                                 break;
                             }
                         }
@@ -761,14 +761,14 @@ namespace IPTC_FileManager
                     else
                     {
                         //要素が一致したので、再利用
-                        returnValue = createElements.First();
-                        isCreateElement = true;
+                        returnValue = foundElements.First();
+                        isExistingElement = true;
                     }
                 }
             }
 
             // 要素の生成が必要な場合
-            if (isCreateElement == false)
+            if (isExistingElement == false)
             {
                 //名前空間指定して要素作成
                 XElement newElement = new XElement("{" + this.m_NameSpaceManager.LookupNamespace(_ElementName.Split(':')[0]) + "}" + _ElementName.Split(':')[1], _Attributes);
@@ -797,7 +797,7 @@ namespace IPTC_FileManager
             else
             {
                 //要素を返却しない場合は既存の要素しても追加要素としてnull
-                if (isCreateElement == true)
+                if (isExistingElement == true)
                 {
                     // Returns null when the element already existed and was not asked for, so the
                     // caller can skip writing that value.
@@ -820,15 +820,15 @@ namespace IPTC_FileManager
             // Map layout: [0] is the prefix and Description namespace, [1] the property name, and
             // each later entry is an rdf container or item name, with ";lang" marking an item that
             // gets xml:lang="x-default".
-            var GetValue = IPTCConst.GetInstance().IPTC_FILE_DATA_MAP_XMP[(int)_tag];
+            var xmpPath = IPTCConst.GetInstance().IPTC_FILE_DATA_MAP_XMP[(int)_tag];
             XElement writeElement = null;
-            for (int i = 0; i < GetValue.Count(); i++)
+            for (int i = 0; i < xmpPath.Count(); i++)
             {
                 // 要素を作成
                 switch (i)
                 {
                     case 0:
-                        writeElement = this.CreateElement(rdfDescriptionElement, "rdf", "Description", new List<XAttribute>() { this.CreateAttribute("rdf", "about", string.Empty), this.CreateXmlnsAttribute(GetValue[i]) }, true, false);
+                        writeElement = this.CreateElement(rdfDescriptionElement, "rdf", "Description", new List<XAttribute>() { this.CreateAttribute("rdf", "about", string.Empty), this.CreateXmlnsAttribute(xmpPath[i]) }, true, false);
                         // continue skips the item-building code below for the Description and
                         // property steps.
                         continue;
@@ -836,20 +836,20 @@ namespace IPTC_FileManager
                     case 1:
                         // Rebuilding the property clears any earlier items, so every write
                         // replaces the whole value rather than appending to it.
-                        writeElement = this.CreateElement(writeElement, GetValue[0], GetValue[1], new List<XAttribute>(), true, true);
+                        writeElement = this.CreateElement(writeElement, xmpPath[0], xmpPath[1], new List<XAttribute>(), true, true);
                         continue;
 
                     default: break;
                 }
                 //lang:default属性付加チェック
                 List<XAttribute> addAttributes = new List<XAttribute>();
-                if ("lang".Equals(GetValue[i].Split(';').Last()))
+                if ("lang".Equals(xmpPath[i].Split(';').Last()))
                 {
                     addAttributes.Add(this.CreateXmlAttribute("lang", "x-default"));
                 }
                 // The ";lang" suffix is dropped from the element name; it only decides whether the
                 // xml:lang attribute is added.
-                writeElement = this.CreateElement(writeElement, "rdf", GetValue[i].Split(';')[0], addAttributes, true, true);
+                writeElement = this.CreateElement(writeElement, "rdf", xmpPath[i].Split(';')[0], addAttributes, true, true);
             }
             // The field's value goes into the deepest element. A null value from a failed read
             // leaves that element empty.
